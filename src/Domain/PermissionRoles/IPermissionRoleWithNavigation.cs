@@ -1,0 +1,12 @@
+namespace solneVik.Permissions.Domain.PermissionRoles
+{
+    /// <summary>
+    /// Role with its permissions and the hierarchy links listing its children.
+    /// </summary>
+    public interface IPermissionRoleWithNavigation : IPermissionRole, key4.Core.Interfaces.Entity.IAuditable
+    {
+        ICollection<solneVik.Permissions.Domain.Permissions.IPermission> Permissions { get; }
+
+        ICollection<IPermissionRoleHierarchyWithNavigation> Children { get; }
+    }
+}
