@@ -9,6 +9,11 @@ using solneVik.Permissions.Infrastructure.Implementations;
 using solneVik.SSO.Core;
 using solneVik.SSO.Core.Domain.Tenants;
 using Npgsql;
+using solneVik.Permissions.Configuration;
+using ZiggyCreatures.Caching.Fusion;
+using ZiggyCreatures.Caching.Fusion.Serialization.SystemTextJson;
+using Microsoft.Extensions.Caching.StackExchangeRedis;
+using Microsoft.Extensions.Configuration;
 
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.EntityFrameworkCore;
@@ -63,20 +68,7 @@ public static class ServiceCollectionExtensions
         // PermissionType names.
         foreach (var permission in Enum.GetValues<PermissionType>())
         {
-            // Every permission is valid for host tenants by default.
-            PermissionRequirement permissionRequirement = new()
-            {
-                RequiredPermission = permission,
-                Scopes = [TenantType.Host]
-            };
-
-            // Only permissions listed for the front office are also allowed for client tenants;
-            // the listed value sets whether the check is scoped to the identity user.
-            if (FrontOffice.Permissions.TryGetValue(permission, out var frontPermissionInformations))
-            {
-                permissionRequirement.Scopes.Add(TenantType.Client);
-                permissionRequirement.IsIdentityUserScoped = frontPermissionInformations;
-            }
+            var permissionRequirement = PermissionRequirement.Create(permission);
 
             authorizationBuilder.AddPolicy(permission.ToString(), policy =>
             {
@@ -90,10 +82,33 @@ public static class ServiceCollectionExtensions
         services.AddScoped<IAuthorizationHandler, PermissionAuthorizationHandler>();
         services.AddScoped<PermissionService>();
         services.AddScoped<HttpRequestAuthorizationContext>();
+        services.AddScoped<IPermissionService>(provider => provider.GetRequiredService<PermissionService>());
+        services.AddScoped<IPermissionEvaluator, PermissionEvaluator>();
+        // Fails the host at start when AddPermissionsCache was not called.
+        services.AddHostedService<PermissionsCacheStartupCheck>();
         
         return services;
     }
     
+    /// <summary>
+    /// Registers the FusionCache named "permissions" that PermissionService reads through, and its invalidator.
+    /// Its distributed layer is Redis at the connection string named PermissionsCacheConstants.ConnectionName;
+    /// without one, the cache is memory-only.
+    /// </summary>
+    public static IServiceCollection AddPermissionsCache(this IServiceCollection services, IConfiguration configuration)
+    {
+        var builder = services.AddFusionCache(PermissionsCacheConstants.Name)
+            .WithCacheKeyPrefix(PermissionsCacheConstants.KeyPrefix)
+            .WithDefaultEntryOptions(PermissionsCacheOptions.CreateEntryOptions())
+            .WithSerializer(new FusionCacheSystemTextJsonSerializer(PermissionsCacheOptions.Json));
+
+        if (configuration.GetConnectionString(PermissionsCacheConstants.ConnectionName) is { } redis)
+            builder.WithDistributedCache(new RedisCache(new RedisCacheOptions { Configuration = redis }));
+
+        services.AddSingleton<PermissionsCacheInvalidator>();
+        return services;
+    }
+
     private static NpgsqlDataSource GetDataSource(string connectionString)
     {
         var builder = new NpgsqlDataSourceBuilder(connectionString);

@@ -1,6 +1,6 @@
 using System.Security.Cryptography;
 using System.Text;
-using key4.Agency.Core.Domain.Modules;
+using dalrimex.Agency.Core.Domain.Modules;
 using solneVik.Permissions.Domain;
 
 namespace solneVik.Permissions.Configuration;

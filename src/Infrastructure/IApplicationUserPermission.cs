@@ -1,4 +1,4 @@
-using key4.Agency.Core.Domain.Modules;
+using dalrimex.Agency.Core.Domain.Modules;
 using System;
 
 namespace solneVik.Permissions.Infrastructure;

@@ -1,5 +1,5 @@
 using System.Security.Claims;
-using key4.Agency.Core.Domain.Modules;
+using dalrimex.Agency.Core.Domain.Modules;
 using solneVik.Permissions.Domain;
 
 namespace solneVik.Permissions.Infrastructure;

@@ -1,6 +1,6 @@
 using System.Security.Claims;
-using key4.Agency.Core.Domain.Modules;
-using key4.Core.Extensions;
+using dalrimex.Agency.Core.Domain.Modules;
+using dalrimex.Core.Extensions;
 using Microsoft.AspNetCore.Http;
 using solneVik.Permissions.Infrastructure.Implementations;
 

@@ -4,7 +4,7 @@ namespace solneVik.Permissions.Domain.PermissionRoles
     /// A role is scoped by type and space; the two flags mark whether it is restricted to a client
     /// or an operation.
     /// </summary>
-    public interface IPermissionRole : key4.Core.Interfaces.Entity.IAuditable
+    public interface IPermissionRole : dalrimex.Core.Interfaces.Entity.IAuditable
     {
         Guid Id { get; set; }
 

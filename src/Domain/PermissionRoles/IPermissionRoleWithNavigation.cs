@@ -3,7 +3,7 @@ namespace solneVik.Permissions.Domain.PermissionRoles
     /// <summary>
     /// Role with its permissions and the hierarchy links listing its children.
     /// </summary>
-    public interface IPermissionRoleWithNavigation : IPermissionRole, key4.Core.Interfaces.Entity.IAuditable
+    public interface IPermissionRoleWithNavigation : IPermissionRole, dalrimex.Core.Interfaces.Entity.IAuditable
     {
         ICollection<solneVik.Permissions.Domain.Permissions.IPermission> Permissions { get; }
 

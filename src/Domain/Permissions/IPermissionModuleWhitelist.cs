@@ -1,4 +1,4 @@
-using key4.Agency.Core.Domain.Modules;
+using dalrimex.Agency.Core.Domain.Modules;
 
 namespace solneVik.Permissions.Domain.Permissions;
 

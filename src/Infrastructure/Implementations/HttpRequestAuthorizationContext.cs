@@ -1,8 +1,5 @@
-using key4.Agency.Core.Domain.Client;
-using key4.Agency.Core.Domain.Events;
-using key4.Agency.Core.Domain.Modules;
-using key4.Core.Extensions;
-using key4.Core.Utilities;
+using dalrimex.Agency.Core.Domain.Modules;
+using dalrimex.Core.Extensions;
 using Microsoft.AspNetCore.Authorization.Policy;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
@@ -159,6 +156,9 @@ public sealed partial class HttpRequestAuthorizationContext
         /// </summary>
         [NotMapped]
         public bool IsApplication => !string.IsNullOrWhiteSpace(ApplicationClientId);
+
+        [NotMapped]
+        public bool IsUser => SsoUserId.HasValue;
 
         /// <summary>
         /// Defaults to Empty so an unbuilt context reads as "not in route" rather than null.

@@ -1,4 +1,4 @@
-using key4.Core.Extensions;
+using dalrimex.Core.Extensions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Authorization.Policy;
 using Microsoft.AspNetCore.Http;

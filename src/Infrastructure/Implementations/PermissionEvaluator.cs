@@ -1,6 +1,6 @@
 using System.Security.Claims;
-using key4.Agency.Core.Domain.Modules;
-using key4.Core.Extensions;
+using dalrimex.Agency.Core.Domain.Modules;
+using dalrimex.Core.Extensions;
 using Microsoft.Extensions.Logging;
 using solneVik.Permissions.Domain;
 

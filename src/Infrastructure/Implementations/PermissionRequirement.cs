@@ -24,4 +24,27 @@ public sealed class PermissionRequirement : IAuthorizationRequirement
         Scopes = scopes;
         IsIdentityUserScoped = isIdentityUserScoped;
     }
+
+    /// <summary>
+    /// The requirement of the policy named after the permission.
+    /// </summary>
+    public static PermissionRequirement Create(PermissionType permission)
+    {
+        // Every permission is valid for host tenants by default.
+        PermissionRequirement permissionRequirement = new()
+        {
+            RequiredPermission = permission,
+            Scopes = [TenantType.Host]
+        };
+
+        // Only permissions listed for the front office are also allowed for client tenants;
+        // the listed value sets whether the check is scoped to the identity user.
+        if (FrontOffice.Permissions.TryGetValue(permission, out var frontPermissionInformations))
+        {
+            permissionRequirement.Scopes.Add(TenantType.Client);
+            permissionRequirement.IsIdentityUserScoped = frontPermissionInformations;
+        }
+
+        return permissionRequirement;
+    }
 }

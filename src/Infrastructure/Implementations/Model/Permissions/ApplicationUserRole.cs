@@ -1,6 +1,7 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using dalrimex.Agency.Core.Domain.Modules;
 using solneVik.Permissions.Domain.ApplicationUserRoles;
+using solneVik.Permissions.Domain.ApplicationUsers;
 
 namespace solneVik.Permissions.Infrastructure.Implementations.Model.Permissions;
 

@@ -1,0 +1,78 @@
+using System.Reflection;
+using System.Reflection.Emit;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using solneVik.Permissions.Configuration;
+using solneVik.Permissions.Domain;
+using solneVik.Permissions.Infrastructure;
+using solneVik.Permissions.TestsHelpers;
+
+namespace solneVik.Permissions.Tests;
+
+[Collection(DatabaseCollection.Name)]
+public sealed class FoundationTests(DatabaseFixture fixture)
+{
+    [Fact]
+    public async Task Role_and_space_types_are_written_and_read_back_as_postgres_enums()
+    {
+        await using var scope = fixture.Services.CreateAsyncScope();
+        var db = scope.ServiceProvider.GetRequiredService<IAuthorizationReadDbContext>();
+        var roles = await db.PermissionRoles.Where(r => r.Type == PermissionRoleType.ClientManager).ToListAsync();
+
+        Assert.Equal(PermissionSpaceType.Client, Assert.Single(roles).Space);
+        var columnTypes = await ((DbContext)db).Database.SqlQueryRaw<string>(
+            "SELECT udt_schema || '.' || udt_name AS \"Value\" FROM information_schema.columns " +
+            "WHERE table_name = 'permission_role' AND column_name IN ('type', 'space') ORDER BY column_name DESC").ToListAsync();
+        Assert.Equal(["permissions.permission_role_type", "permissions.permission_space_type"], columnTypes);
+    }
+
+    [Fact]
+    public void BackOffice_helpers_pick_role_types_by_space()
+    {
+        var roles = StaticDataHelpers.GetRoles();
+
+        Assert.Equal(
+            [PermissionRoleType.AgencyAdministrator, PermissionRoleType.AgencyManager, PermissionRoleType.AgencyBasic,
+             PermissionRoleType.AccountAdministrator, PermissionRoleType.AccountManager, PermissionRoleType.AccountBasic],
+            roles.GetAgencyOrAccountPermissionRoles());
+        Assert.Equal(
+            [PermissionRoleType.OperationAdministrator, PermissionRoleType.OperationManager, PermissionRoleType.OperationBasic],
+            PermissionSpaceType.Operation.GetPermissionRoleTypes(roles));
+        Assert.Equal([PermissionSpaceType.Operation, PermissionSpaceType.Module], PermissionSpaceType.Client.GetInferiorSpaces());
+        Assert.Empty(PermissionSpaceType.Module.GetInferiorSpaces());
+    }
+
+    [Fact]
+    public void Only_the_exact_legacy_version_is_not_the_current_system()
+    {
+        Assert.False(Versioning.IsMyKey4Version("2.0.0"));
+        Assert.True(Versioning.IsMyKey4Version("2.0.0 "));
+        Assert.True(Versioning.IsMyKey4Version("3.1.0"));
+    }
+
+    [Fact]
+    public void Cache_keys_change_with_enum_members_and_not_with_their_order()
+    {
+        var ab = Probe("A", "B");
+
+        Assert.Equal(PermissionsCacheKeys.EnumFingerprint(ab), PermissionsCacheKeys.EnumFingerprint(Probe("B", "A")));
+        Assert.NotEqual(PermissionsCacheKeys.EnumFingerprint(ab), PermissionsCacheKeys.EnumFingerprint(Probe("A", "B", "C")));
+        Assert.Equal(
+            PermissionsCacheKeys.EnumFingerprint(typeof(PermissionType), ab),
+            PermissionsCacheKeys.EnumFingerprint(ab, typeof(PermissionType), ab));
+        Assert.Equal("PermissionRoles-" + PermissionsCacheKeys.EnumFingerprint(
+                typeof(PermissionSpaceType), typeof(PermissionRoleType), typeof(PermissionType)),
+            PermissionsCacheKeys.PermissionRolesKey);
+    }
+
+    /// <summary>An enum named Probe.Members in an assembly of its own, with the given members.</summary>
+    private static Type Probe(params string[] members)
+    {
+        var module = AssemblyBuilder.DefineDynamicAssembly(new AssemblyName("Probe" + Guid.NewGuid().ToString("N")),
+            AssemblyBuilderAccess.Run).DefineDynamicModule("Probe");
+        var builder = module.DefineEnum("Probe.Members", TypeAttributes.Public, typeof(int));
+        for (var i = 0; i < members.Length; i++)
+            builder.DefineLiteral(members[i], i);
+        return builder.CreateType();
+    }
+}
