@@ -14,9 +14,9 @@ public abstract class ApplicationUserView
     
     public string Email { get; set; } = string.Empty;
     
-    public string Lastname { get; set; }
+    public string? Lastname { get; set; }
     
-    public string Firstname { get; set; }
+    public string? Firstname { get; set; }
     
     public Guid? IdentityUserId { get; set; }
    

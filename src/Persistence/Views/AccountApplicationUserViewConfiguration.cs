@@ -49,5 +49,6 @@ public class AccountApplicationUserViewConfiguration : IEntityTypeConfiguration<
     {
         builder.ToView("account_application_user", "public");
         builder.HasKey(x => x.Id);
+        builder.Property(x => x.Module).HasConversion<string>();
     }
 }

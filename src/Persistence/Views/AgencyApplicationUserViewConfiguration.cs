@@ -38,5 +38,6 @@ public class AgencyApplicationUserViewConfiguration : IEntityTypeConfiguration<A
     {
         builder.ToView("agency_application_user", "public");
         builder.HasKey(x => x.Id);
+        builder.Property(x => x.Module).HasConversion<string>();
     }
 }

@@ -55,5 +55,6 @@ public class ClientApplicationUserViewConfiguration : IEntityTypeConfiguration<C
     {
         builder.ToView("client_application_user", "public");
         builder.HasKey(x => x.Id);
+        builder.Property(x => x.Module).HasConversion<string>();
     }
 }

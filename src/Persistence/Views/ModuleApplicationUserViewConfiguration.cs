@@ -64,5 +64,6 @@ public class ModuleApplicationUserViewConfiguration : IEntityTypeConfiguration<M
     {
         builder.ToView("module_application_user", "public");
         builder.HasKey(x => x.Id);
+        builder.Property(x => x.Module).HasConversion<string>();
     }
 }

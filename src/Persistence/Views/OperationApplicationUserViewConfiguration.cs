@@ -59,5 +59,6 @@ public class OperationApplicationUserViewConfiguration : IEntityTypeConfiguratio
     {
         builder.ToView("operation_application_user", "public");
         builder.HasKey(x => x.Id);
+        builder.Property(x => x.Module).HasConversion<string>();
     }
 }
