@@ -1,7 +1,11 @@
 using System.Reflection;
 using System.Reflection.Emit;
+using System.Text.Json;
+using dalrimex.Agency.Core.Domain.Modules;
+using dalrimex.Bus.Contracts;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using solneVik.Permissions.Bus.Replication;
 using solneVik.Permissions.Configuration;
 using solneVik.Permissions.Domain;
 using solneVik.Permissions.Infrastructure;
@@ -63,6 +67,22 @@ public sealed class FoundationTests(DatabaseFixture fixture)
         Assert.Equal("PermissionRoles-" + PermissionsCacheKeys.EnumFingerprint(
                 typeof(PermissionSpaceType), typeof(PermissionRoleType), typeof(PermissionType)),
             PermissionsCacheKeys.PermissionRolesKey);
+    }
+
+    [Fact]
+    public void Replication_messages_carry_whole_role_assignments_in_bulk()
+    {
+        var created = new ApplicationUserRoleEvent.Created
+        {
+            Id = Guid.NewGuid(), ApplicationUserId = Guid.NewGuid(), PermissionRoleType = PermissionRoleType.ClientManager,
+            ClientId = Guid.NewGuid(), Module = ModuleType.Registration, CreatedBy = "replication", CreatedAt = DateTime.UtcNow
+        };
+        IDataMessage<ApplicationUserRoleEvent.Created> sent = new ApplicationUserRoleEvent.BulkCreated { Data = [created] };
+
+        var received = JsonSerializer.Deserialize<ApplicationUserRoleEvent.BulkCreated>(JsonSerializer.Serialize(sent, sent.GetType()))!;
+
+        Assert.Equal(created, Assert.Single(received.Data));
+        Assert.Empty(new ApplicationUserRoleEvent.BulkDeleted().Data);
     }
 
     /// <summary>An enum named Probe.Members in an assembly of its own, with the given members.</summary>
