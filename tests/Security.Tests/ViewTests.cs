@@ -66,7 +66,7 @@ public sealed class ViewTests
              VALUES ({role}, {user}, 'account_manager'::permissions.permission_role_type, {client}, {ModuleType.Registration.ToString()})
              """);
         foreach (var view in new[] { "agency", "account", "client", "operation", "module" })
-            await db.Database.ExecuteSqlRawAsync($"REFRESH MATERIALIZED VIEW public.{view}_application_user");
+            await db.Database.ExecuteSqlRawAsync("REFRESH MATERIALIZED VIEW public." + view + "_application_user");
 
         var shown = Assert.Single(await Read<ClientApplicationUserView>(db, new ApplicationUserViewByEmailSpec("manager@example.org")).ToListAsync());
         Assert.Equal((user, role, client, ModuleType.Registration), (shown.Id, shown.ApplicationUserRoleId, shown.ClientId!.Value, shown.Module!.Value));
