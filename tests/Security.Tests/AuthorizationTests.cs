@@ -41,17 +41,11 @@ public sealed class AuthorizationTests(DatabaseFixture fixture)
     private async Task<bool> Allowed(Guid user, PermissionType permission, PermissionScope scope) =>
         await fixture.IsAuthorizedAsync(Principal(user), permission, scope);
 
-    private async Task AddOperationsOnce()
-    {
-        lock (typeof(AuthorizationTests))
-        {
-            if (_operations is not null) return;
-            _operations = fixture.SaveAsync(EventOfC, EventOfD, CommunityOfD, EventOfCommunity);
-        }
-        await _operations;
-    }
-
     private static Task? _operations;
+
+    /// <summary>The suite's operations, saved by the first test that needs them; the collection runs one test at a time.</summary>
+    private Task AddOperationsOnce() =>
+        _operations ??= fixture.SaveAsync(EventOfC, EventOfD, CommunityOfD, EventOfCommunity);
 
     [Fact]
     public async Task The_evaluator_answers_for_the_identity_and_the_scope_of_a_request()
