@@ -114,7 +114,7 @@ public sealed partial class HttpRequestAuthorizationContext
 
         return (client, GetModules(client));
     }
-    private static ModuleType[] GetModules(TechnicalModuleType technicalModule)
+    internal static ModuleType[] GetModules(TechnicalModuleType technicalModule)
     {
         // A technical module absent from the hierarchy gets an empty list rather than failing.
         if (!ModuleHelpers.ModulesHierarchy.TryGetValue(technicalModule, out var value))

@@ -60,7 +60,7 @@ public sealed class PermissionService(
         var request = new PermissionScope(
                 applicationUserPermission.ClientId,
                 applicationUserPermission.OperationId,
-                Modules: module is { } m ? [m] : GetModules(applicationUserPermission.TechnicalModuleType),
+                Modules: module is { } m ? [m] : HttpRequestAuthorizationContext.GetModules(applicationUserPermission.TechnicalModuleType),
                 TechnicalModule: applicationUserPermission.TechnicalModuleType)
             .ToRequestContext(new ClaimsPrincipal());
         var roles = await GetPermissionRolesAsync(ct);
@@ -152,7 +152,7 @@ public sealed class PermissionService(
 
         return applicationUserPermission.Module is { } module
             ? openModules.Contains(module)
-            : openModules.Intersect(GetModules(applicationUserPermission.TechnicalModuleType)).Any();
+            : openModules.Intersect(HttpRequestAuthorizationContext.GetModules(applicationUserPermission.TechnicalModuleType)).Any();
     }
 
     public async Task<bool> IsAuthorizedUserAsync(Guid identityUserId, PermissionRequirement permissionRequirement, CancellationToken ct)
@@ -269,7 +269,7 @@ public sealed class PermissionService(
                 .Select(w => new PermissionModuleWhitelist(w.Module, w.WhitelistedModule, w.PermissionType))
                 .ToArrayAsync(token), ct);
         foreach (var whitelist in whitelists.Where(w => w.Module == technicalModule && w.PermissionType == permission))
-            modules.UnionWith(GetModules(whitelist.WhitelistedModule));
+            modules.UnionWith(HttpRequestAuthorizationContext.GetModules(whitelist.WhitelistedModule));
 
         return modules;
     }
@@ -292,9 +292,6 @@ public sealed class PermissionService(
 
         return permissions;
     }
-
-    private static ModuleType[] GetModules(TechnicalModuleType technicalModule) =>
-        ModuleHelpers.ModulesHierarchy.TryGetValue(technicalModule, out var modules) ? modules : [];
 
     private async Task<T> GetOrSetAsync<T>(string key, Func<CancellationToken, Task<T>> factory, CancellationToken ct) =>
         await _cache.GetOrSetAsync(key, factory, EntryOptions, ct);
