@@ -78,6 +78,7 @@ public sealed class AuthorizationTests(DatabaseFixture fixture)
         await AddOperationsOnce();
         var byClient = await fixture.AddUserAsync(TenantType.Host, new Grant(Role.ClientAdministrator, ClientC));
         var byCommunity = await fixture.AddUserAsync(TenantType.Host, new Grant(Role.OperationManager, Operation: CommunityOfD.Id));
+        var byOperation = await fixture.AddUserAsync(TenantType.Host, new Grant(Role.ModuleManager, Operation: EventOfC.Id));
         var byModule = await fixture.AddUserAsync(TenantType.Host, new Grant(Role.ModuleBasic, Module: ModuleType.Programme));
         const PermissionType readAll = PermissionType.Registration_Participant_ReadAll;
 
@@ -85,6 +86,8 @@ public sealed class AuthorizationTests(DatabaseFixture fixture)
         Assert.False(await Allowed(byClient, readAll, OperationRoute("registration", EventOfD.Id)));
         Assert.True(await Allowed(byCommunity, readAll, OperationRoute("registration", EventOfCommunity.Id)));
         Assert.False(await Allowed(byCommunity, readAll, OperationRoute("registration", EventOfD.Id)));
+        Assert.True(await Allowed(byOperation, PermissionType.Document_Layout_Client_Read, ClientRoute(ClientC)));
+        Assert.False(await Allowed(byOperation, PermissionType.Document_Layout_Client_Read, ClientRoute(ClientD)));
         Assert.True(await Allowed(byModule, readAll, OperationRoute("programme", EventOfD.Id)));
         // A whitelist row opens Programme modules to this permission on Registration routes, and to no other.
         Assert.True(await Allowed(byModule, readAll, OperationRoute("registration", EventOfD.Id)));

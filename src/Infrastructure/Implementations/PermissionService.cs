@@ -215,21 +215,26 @@ public sealed class PermissionService(
         return counted;
     }
 
-    /// <summary>The grant's client is the route's client, or owns the route's operation.</summary>
+    /// <summary>
+    /// The grant's client is the route's client, or owns the route's operation. A grant on an operation alone
+    /// counts on a client route that names no operation only when the operation is one of that client's.
+    /// </summary>
     private async Task<bool> MatchesClientAsync(IApplicationEntityRole grant, RequestContext request, bool isRestricted, CancellationToken ct)
     {
         if (!request.ClientId.IsPresent && !request.OperationId.IsPresent)
             return true;
         if (grant.ClientId is not { } clientId)
-            return !isRestricted;
+            return !isRestricted && (grant.OperationId is not { } grantOperationId || request.OperationId.IsPresent
+                || request.ClientId.Value is { } routeClientId && (await GetClientOperationIdsAsync(routeClientId, ct)).Contains(grantOperationId));
         if (request.ClientId.IsPresent)
             return request.ClientId.Value == clientId;
 
-        return request.OperationId.Value is { } operationId
-               && (await GetOrSetAsync(PermissionsCacheKeys.GetClientOperationIdsKey(clientId), token =>
-                   readDbContext.Operations.Where(o => o.ClientId == clientId).Select(o => o.Id).ToArrayAsync(token), ct))
-               .Contains(operationId);
+        return request.OperationId.Value is { } operationId && (await GetClientOperationIdsAsync(clientId, ct)).Contains(operationId);
     }
+
+    private Task<Guid[]> GetClientOperationIdsAsync(Guid clientId, CancellationToken ct) =>
+        GetOrSetAsync(PermissionsCacheKeys.GetClientOperationIdsKey(clientId), token =>
+            readDbContext.Operations.Where(o => o.ClientId == clientId).Select(o => o.Id).ToArrayAsync(token), ct);
 
     /// <summary>The grant's operation is the route's operation, or a community that the route's event belongs to.</summary>
     private async Task<bool> MatchesOperationAsync(IApplicationEntityRole grant, RequestContext request, bool isRestricted, CancellationToken ct)
