@@ -23,7 +23,7 @@ public sealed class ViewTests
 
     private static IQueryable<TView> Read<TView>(ViewsContext db, Specification<ApplicationUserView> specification)
         where TView : ApplicationUserView =>
-        specification.WhereExpressions.Aggregate(db.Set<TView>().AsNoTracking(),
+        specification.WhereExpressions.Aggregate(db.Set<TView>().AsQueryable(),
             (query, where) => query.Where(where.Filter).Cast<TView>());
 
     [Fact]
@@ -56,21 +56,25 @@ public sealed class ViewTests
         foreach (var definition in views)
             await db.Database.ExecuteSqlRawAsync(definition);
 
-        Guid user = Guid.NewGuid(), role = Guid.NewGuid(), client = Guid.NewGuid();
+        Guid user = Guid.NewGuid(), role = Guid.NewGuid(), client = Guid.NewGuid(), basic = Guid.NewGuid(), otherClient = Guid.NewGuid();
         await db.Database.ExecuteSqlAsync($"INSERT INTO sso.tenant VALUES ('office', 'back_office')");
         await db.Database.ExecuteSqlAsync(
             $"INSERT INTO public.application_user (id, tenant_id, email) VALUES ({user}, 'office', 'manager@example.org')");
         await db.Database.ExecuteSqlAsync(
             $"""
              INSERT INTO public.application_user_role (id, application_user_id, permission_role_type, client_id, module)
-             VALUES ({role}, {user}, 'account_manager'::permissions.permission_role_type, {client}, {ModuleType.Registration.ToString()})
+             VALUES ({role}, {user}, 'account_manager'::permissions.permission_role_type, {client}, {ModuleType.Registration.ToString()}),
+                    ({basic}, {user}, 'client_basic'::permissions.permission_role_type, {otherClient}, {ModuleType.Document.ToString()})
              """);
         foreach (var view in new[] { "agency", "account", "client", "operation", "module" })
             await db.Database.ExecuteSqlRawAsync("REFRESH MATERIALIZED VIEW public." + view + "_application_user");
 
-        var shown = Assert.Single(await Read<ClientApplicationUserView>(db, new ApplicationUserViewByEmailSpec("manager@example.org")).ToListAsync());
-        Assert.Equal((user, role, client, ModuleType.Registration), (shown.Id, shown.ApplicationUserRoleId, shown.ClientId!.Value, shown.Module!.Value));
-        Assert.Equal((PermissionRoleType.ClientManager, true, false, (string?)null), (shown.RoleType, shown.IsInherited, shown.IsVisible, shown.Firstname));
+        // A tracking query, as a caller reads by default: each of the user's roles comes back as its own row.
+        var shown = (await Read<ClientApplicationUserView>(db, new ApplicationUserViewByEmailSpec("manager@example.org")).ToListAsync()).OrderBy(v => v.Module);
+        Assert.Equal([(role, client, ModuleType.Registration, PermissionRoleType.ClientManager, true, false),
+                (basic, otherClient, ModuleType.Document, PermissionRoleType.ClientBasic, false, true)],
+            shown.Select(v => (v.ApplicationUserRoleId, v.ClientId!.Value, v.Module!.Value, v.RoleType, v.IsInherited, v.IsVisible)));
+        Assert.All(shown, v => Assert.Equal((user, (string?)null), (v.Id, v.Firstname)));
         Assert.Equal(PermissionRoleType.AccountManager,
             Assert.Single(await Read<AccountApplicationUserView>(db, new ApplicationUserViewByIdSpec(user)).ToListAsync()).RoleType);
         Assert.Empty(await Read<AgencyApplicationUserView>(db, new ApplicationUserViewByIdSpec(user)).ToListAsync());

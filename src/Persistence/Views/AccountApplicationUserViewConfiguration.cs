@@ -48,7 +48,7 @@ public class AccountApplicationUserViewConfiguration : IEntityTypeConfiguration<
     public virtual void Configure(EntityTypeBuilder<AccountApplicationUserView> builder)
     {
         builder.ToView("account_application_user", "public");
-        builder.HasKey(x => x.Id);
+        builder.HasKey(x => x.ApplicationUserRoleId);
         builder.Property(x => x.Module).HasConversion<string>();
     }
 }

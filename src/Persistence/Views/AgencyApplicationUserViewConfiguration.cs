@@ -37,7 +37,7 @@ public class AgencyApplicationUserViewConfiguration : IEntityTypeConfiguration<A
     public virtual void Configure(EntityTypeBuilder<AgencyApplicationUserView> builder)
     {
         builder.ToView("agency_application_user", "public");
-        builder.HasKey(x => x.Id);
+        builder.HasKey(x => x.ApplicationUserRoleId);
         builder.Property(x => x.Module).HasConversion<string>();
     }
 }

@@ -54,7 +54,7 @@ public class ClientApplicationUserViewConfiguration : IEntityTypeConfiguration<C
     public virtual void Configure(EntityTypeBuilder<ClientApplicationUserView> builder)
     {
         builder.ToView("client_application_user", "public");
-        builder.HasKey(x => x.Id);
+        builder.HasKey(x => x.ApplicationUserRoleId);
         builder.Property(x => x.Module).HasConversion<string>();
     }
 }

@@ -63,7 +63,7 @@ public class ModuleApplicationUserViewConfiguration : IEntityTypeConfiguration<M
     public virtual void Configure(EntityTypeBuilder<ModuleApplicationUserView> builder)
     {
         builder.ToView("module_application_user", "public");
-        builder.HasKey(x => x.Id);
+        builder.HasKey(x => x.ApplicationUserRoleId);
         builder.Property(x => x.Module).HasConversion<string>();
     }
 }

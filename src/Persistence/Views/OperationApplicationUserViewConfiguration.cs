@@ -58,7 +58,7 @@ public class OperationApplicationUserViewConfiguration : IEntityTypeConfiguratio
     public virtual void Configure(EntityTypeBuilder<OperationApplicationUserView> builder)
     {
         builder.ToView("operation_application_user", "public");
-        builder.HasKey(x => x.Id);
+        builder.HasKey(x => x.ApplicationUserRoleId);
         builder.Property(x => x.Module).HasConversion<string>();
     }
 }
