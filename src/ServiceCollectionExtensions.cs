@@ -30,8 +30,9 @@ public static class ServiceCollectionExtensions
     {
         // The data source is built once here, so its enum registrations must match the mappings in
         // the options below.
+        var dataSource = GetDataSource(connectionString);
         services.AddDbContext<IAuthorizationReadDbContext,AuthorizationReadDbContext>(
-            builder => builder.UseNpgsql(GetDataSource(connectionString), opts =>
+            builder => builder.UseNpgsql(dataSource, opts =>
                 {
                     // Map enums from the business modules
                     // to access them using Entity Framework

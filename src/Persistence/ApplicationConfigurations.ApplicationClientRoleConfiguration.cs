@@ -61,9 +61,8 @@ public abstract class ApplicationClientRoleConfiguration<TApplicationClientRole>
         ConfigureEntity(builder, Table.Name, Table.Schema);
 
         #region CONFIGURATION OF TABLE INDEXES
-        // One row per combination of these five values. PostgreSQL treats nulls as distinct in
-        // unique indexes, so rows with a null ClientId, OperationId or Module are never rejected
-        // as duplicates.
+        // One row per combination of these five values; nulls count as equal, so a row with a null
+        // ClientId, OperationId or Module is rejected as a duplicate too.
         builder
             .HasIndex(t => new
             {
@@ -73,7 +72,8 @@ public abstract class ApplicationClientRoleConfiguration<TApplicationClientRole>
                 t.OperationId,
                 t.Module
             })
-            .IsUnique();
+            .IsUnique()
+            .AreNullsDistinct(false);
         #endregion
 
         #region CONFIGURATION OF TABLE COLUMNS

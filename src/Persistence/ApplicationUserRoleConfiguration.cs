@@ -35,7 +35,7 @@ public abstract class ApplicationUserRoleConfiguration<TApplicationUserRole> : A
         ConfigureEntity(builder, Table.Name, Table.Schema);
 
         // Add unique index over user, permission role, client, operation and module
-        builder.HasIndex(t => new { t.ApplicationUserId, t.PermissionRoleType, t.ClientId, t.OperationId, t.Module }).IsUnique();
+        builder.HasIndex(t => new { t.ApplicationUserId, t.PermissionRoleType, t.ClientId, t.OperationId, t.Module }).IsUnique().AreNullsDistinct(false);
 
         builder.Property(t => t.ApplicationUserId)
             .HasColumnName(Columns.ApplicationUserId)

@@ -16,14 +16,14 @@ internal class PermissionRoleHierarchyConfiguration : PermissionRoleHierarchyCon
 		builder.HasOne(x => x.Parent)
 			.WithMany(x => x.Children)
 			.HasForeignKey(x => x.ParentId)
-			.IsRequired(required: false)
+			.IsRequired()
 			.OnDelete(DeleteBehavior.Cascade);
 
 		// No back-collection on the child; deleting the child role also cascades away the edge.
 		builder.HasOne(x => x.Child)
 			.WithMany()
 			.HasForeignKey(x => x.ChildId)
-			.IsRequired(required: false)
+			.IsRequired()
 			.OnDelete(DeleteBehavior.Cascade);
 	}
 }

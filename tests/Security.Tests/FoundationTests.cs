@@ -9,6 +9,7 @@ using solneVik.Permissions.Bus.Replication;
 using solneVik.Permissions.Configuration;
 using solneVik.Permissions.Domain;
 using solneVik.Permissions.Infrastructure;
+using solneVik.Permissions.Infrastructure.Implementations.Model.Permissions;
 using solneVik.Permissions.TestsHelpers;
 
 namespace solneVik.Permissions.Tests;
@@ -28,6 +29,37 @@ public sealed class FoundationTests(DatabaseFixture fixture)
             "SELECT udt_schema || '.' || udt_name AS \"Value\" FROM information_schema.columns " +
             "WHERE table_name = 'permission_role' AND column_name IN ('type', 'space') ORDER BY column_name DESC").ToListAsync();
         Assert.Equal(["permissions.permission_role_type", "permissions.permission_space_type"], columnTypes);
+    }
+
+    [Fact]
+    public async Task A_role_edge_removed_from_its_parent_is_deleted()
+    {
+        await using var scope = fixture.Services.CreateAsyncScope();
+        var db = (DbContext)scope.ServiceProvider.GetRequiredService<IAuthorizationReadDbContext>();
+        await using var transaction = await db.Database.BeginTransactionAsync();
+        var role = await db.Set<PermissionRole>().Include(r => r.Children).FirstAsync(r => r.Children.Count > 0);
+        var edge = role.Children.First();
+        role.Children.Remove(edge);
+        await db.SaveChangesAsync();
+
+        Assert.False(await db.Set<PermissionRoleHierarchy>().AnyAsync(h => h.ParentId == edge.ParentId && h.ChildId == edge.ChildId));
+    }
+
+    [Fact]
+    public async Task Request_scopes_share_one_connection_pool()
+    {
+        await using var services = new ServiceCollection().AddLogging()
+            .AddAuthorizationServices(DatabaseFixture.Postgres + ";Application Name=scopes").BuildServiceProvider();
+        for (var i = 0; i < 20; i++)
+        {
+            await using var scope = services.CreateAsyncScope();
+            await scope.ServiceProvider.GetRequiredService<IAuthorizationReadDbContext>().PermissionRoles.CountAsync();
+        }
+
+        await using var last = services.CreateAsyncScope();
+        var db = (DbContext)last.ServiceProvider.GetRequiredService<IAuthorizationReadDbContext>();
+        Assert.Equal(1, await db.Database.SqlQueryRaw<int>(
+            "SELECT count(*)::int AS \"Value\" FROM pg_stat_activity WHERE application_name = 'scopes'").SingleAsync());
     }
 
     [Fact]

@@ -105,7 +105,8 @@ public sealed partial class HttpRequestAuthorizationContext
         var raw = segments.FirstOrDefault()?.Replace("-", "");
         // An unknown or missing segment leaves the technical module null and the module list
         // empty.
-        if (!Enum.TryParse(raw, ignoreCase: true, out TechnicalModuleType client))
+        if (!Enum.TryParse(raw, ignoreCase: true, out TechnicalModuleType client)
+            || !Enum.GetNames<TechnicalModuleType>().Contains(raw, StringComparer.OrdinalIgnoreCase))
             return (null, []);
         // UMA is returned with a null module list, unlike every other branch, which returns an
         // array.
