@@ -10,10 +10,9 @@ using solneVik.Permissions.Infrastructure.Implementations.Model.Permissions;
 namespace solneVik.Permissions.Persistence;
 
 /// <summary>
-/// Despite its name this configures ApplicationClientRole, adding the navigation to its client on
-/// top of the generic mapping.
+/// Configures ApplicationClientRole, adding the navigation to its client on top of the generic mapping.
 /// </summary>
-internal class ApplicationEntityRoleConfiguration : ApplicationClientRoleConfiguration<ApplicationClientRole>
+internal class ApplicationClientRoleConfiguration : ApplicationClientRoleConfiguration<ApplicationClientRole>
 {
     public override void Configure(EntityTypeBuilder<ApplicationClientRole> builder)
     {
