@@ -73,8 +73,7 @@ public sealed partial class HttpRequestAuthorizationContext
 
     private static Optional<Guid?> GetClientId(RouteData routeData)
     {
-        var clientId = TryGetFromRoute(routeData, ClientIdRoute);
-        return clientId;
+        return TryGetFromRoute(routeData, ClientIdRoute);
     }
     /// <summary>
     /// Precedence is operationId, then eventId, then communityId; a key that is present but not a
@@ -105,15 +104,15 @@ public sealed partial class HttpRequestAuthorizationContext
         var raw = segments.FirstOrDefault()?.Replace("-", "");
         // An unknown or missing segment leaves the technical module null and the module list
         // empty.
-        if (!Enum.TryParse(raw, ignoreCase: true, out TechnicalModuleType client)
+        if (!Enum.TryParse(raw, ignoreCase: true, out TechnicalModuleType technicalModule)
             || !Enum.GetNames<TechnicalModuleType>().Contains(raw, StringComparer.OrdinalIgnoreCase))
             return (null, []);
         // UMA is returned with a null module list, unlike every other branch, which returns an
         // array.
-        if (client == TechnicalModuleType.UMA)
-            return (client, null);
+        if (technicalModule == TechnicalModuleType.UMA)
+            return (technicalModule, null);
 
-        return (client, GetModules(client));
+        return (technicalModule, GetModules(technicalModule));
     }
     internal static ModuleType[] GetModules(TechnicalModuleType technicalModule)
     {

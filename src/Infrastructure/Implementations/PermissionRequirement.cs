@@ -39,10 +39,10 @@ public sealed class PermissionRequirement : IAuthorizationRequirement
 
         // Only permissions listed for the front office are also allowed for client tenants;
         // the listed value sets whether the check is scoped to the identity user.
-        if (FrontOffice.Permissions.TryGetValue(permission, out var frontPermissionInformations))
+        if (FrontOffice.Permissions.TryGetValue(permission, out var isIdentityUserScoped))
         {
             permissionRequirement.Scopes.Add(TenantType.Client);
-            permissionRequirement.IsIdentityUserScoped = frontPermissionInformations;
+            permissionRequirement.IsIdentityUserScoped = isIdentityUserScoped;
         }
 
         return permissionRequirement;
