@@ -2,6 +2,7 @@ using System.Security.Claims;
 using dalrimex.Agency.Core.Domain.Modules;
 using dalrimex.Core.Extensions;
 using Microsoft.AspNetCore.Http;
+using solneVik.Permissions.Configuration;
 using solneVik.Permissions.Infrastructure.Implementations;
 
 namespace solneVik.Permissions.Infrastructure;
@@ -44,7 +45,7 @@ public sealed record PermissionScope(
 		=> new()
 		{
 			SsoUserId = user.TryGetIdentityUserId(),
-			ApplicationClientId = user.FindFirst("client_id")?.Value,
+			ApplicationClientId = user.FindFirst(Constants.JwtClientId)?.Value,
 			ClientId = Expand(ClientId),
 			OperationId = Expand(OperationId),
 			ParticipantId = Expand(ParticipantId),

@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Authorization.Policy;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.AspNetCore.Routing;
+using solneVik.Permissions.Configuration;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace solneVik.Permissions.Infrastructure.Implementations;
@@ -50,7 +51,7 @@ public sealed partial class HttpRequestAuthorizationContext
         Context.TechnicalModule = module;
         Context.Modules = modules;
         Context.SsoUserId = httpContext.User.TryGetIdentityUserId();
-        Context.ApplicationClientId = httpContext.User.FindFirst("client_id")?.Value;
+        Context.ApplicationClientId = httpContext.User.FindFirst(Constants.JwtClientId)?.Value;
         _isBuilt = true;
     }
 
