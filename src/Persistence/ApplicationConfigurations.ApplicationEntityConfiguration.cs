@@ -40,10 +40,8 @@ public abstract class ApplicationEntityConfiguration<TApplicationEntity> : IEnti
             .ToTable(tableName, schemaName);
 
         #region CONFIGURATION OF TABLE PRIMARY KEY
-        // Boxing to object lets the key expression compile for any IApplicationEntity whatever the
-        // Id type.
         builder
-            .HasKey(t => (object)t.Id);
+            .HasKey(t => t.Id);
         #endregion
 
         #region CONFIGURATION OF TABLE COLUMNS

@@ -45,9 +45,8 @@ public abstract class
             .ToTable(tableName, schemaName);
 
         #region CONFIGURATION OF TABLE PRIMARY KEY
-        // Boxing to object lets the key expression compile for any role type whatever the Id type.
         builder
-            .HasKey(t => (object)t.Id);
+            .HasKey(t => t.Id);
         #endregion
 
         #region CONFIGURATION OF TABLE COLUMNS

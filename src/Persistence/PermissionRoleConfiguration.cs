@@ -52,11 +52,9 @@ public abstract class PermissionRoleConfiguration<TPermissionRole> : IEntityType
 
 	protected void ConfigureEntity(EntityTypeBuilder<TPermissionRole> builder)
     {
-		// The cast to object lets the expression compile against the interface without knowing the
-		// key's type.
-		builder.HasKey(t => (object)t.Id);
+		builder.HasKey(t => t.Id);
 		// Only one role may exist per Type; inserting a second role with the same Type fails.
-		builder.HasIndex(t => (object)t.Type).IsUnique();
+		builder.HasIndex(t => t.Type).IsUnique();
 
 		// The database generates the id via uuid_generate_v4, which needs that function available
 		// in PostgreSQL.
