@@ -64,7 +64,7 @@ public sealed class PermissionService(
                 TechnicalModule: applicationUserPermission.TechnicalModuleType)
             .ToRequestContext(new ClaimsPrincipal());
         var roles = await GetPermissionRolesAsync(ct);
-        var roleTypes = await CountAsync(await GetApplicationUserRolesAsync(identityUserId, ct), request, null, roles, ct);
+        var roleTypes = await GetCountingRoleTypesAsync(await GetApplicationUserRolesAsync(identityUserId, ct), request, null, roles, ct);
         return [.. GetPermissions(roles, roleTypes)];
     }
 
@@ -184,7 +184,7 @@ public sealed class PermissionService(
         CancellationToken ct)
     {
         var roles = await GetPermissionRolesAsync(ct);
-        var roleTypes = await CountAsync(grants, request, permission, roles, ct);
+        var roleTypes = await GetCountingRoleTypesAsync(grants, request, permission, roles, ct);
         if (HasPermission(roles, roleTypes, permission))
             return true;
 
@@ -197,7 +197,7 @@ public sealed class PermissionService(
     /// The role types of the grants that count for the request: each scope a grant carries matches what the
     /// route names, and a scope the route does not name does not narrow it.
     /// </summary>
-    private async Task<List<PermissionRoleType>> CountAsync(
+    private async Task<List<PermissionRoleType>> GetCountingRoleTypesAsync(
         IEnumerable<IApplicationEntityRole> grants, RequestContext request, PermissionType? permission,
         IPermissionRoleWithNavigation[] roles, CancellationToken ct)
     {
